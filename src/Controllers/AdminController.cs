@@ -214,7 +214,7 @@ namespace OnlineShoping.Controllers
             item.Description = Description;
             item.Quantity = Quantity;
             db.Items.Attach(item);
-            db.Entry(item).State = System.Data.EntityState.Modified;
+            db.Entry(item).State = Microsoft.EntityFrameworkCore.EntityState.Modified;
             db.SaveChanges();
             return RedirectToAction("Admin");
         }
