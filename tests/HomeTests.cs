@@ -22,5 +22,24 @@ namespace OnlineShoping.Tests
             Assert.Contains("<link href=\"/Content/site.css\"", page);
             Assert.Contains("<script src=\"/Scripts/jquery-3.7.1.js\"></script>", page);
         }
+
+        [Fact]
+        public void ProductsListsTheItemsOfItsCategoryOnly()
+        {
+            string page = new Browser().Page("/Home/Products?category=MenWatches");
+            string list1 = page.Substring(0, page.IndexOf("You may also like"));
+            Assert.Equal(new[] { "3", "4" }, Regex.Matches(list1, "<div class=\"item\">\\s*<a href=\"/Home/Single/(\\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.Equal(3, Regex.Matches(page.Substring(list1.Length), "<div class=\"item\">").Count);
+        }
+
+        [Fact]
+        public void SingleShowsTheItemWithItsThreePictures()
+        {
+            string page = new Browser().Page("/Home/Single/5");
+            Assert.Contains("<h2>Cotton kurti</h2>", page);
+            foreach (string picture in new[] { "13", "14", "15" })
+                Assert.Contains("<img src=\"/Assets/images/" + picture + ".png\"", page);
+            Assert.Contains("href=\"/Home/Cart/5\">Add to cart", page);
+        }
     }
 }
