@@ -37,6 +37,11 @@ namespace OnlineShoping.Tests
             return client.PostAsync(path, form).Result;
         }
 
+        public HttpResponseMessage LogIn(string userName, string password)
+        {
+            return Post("/Home/Login", new Dictionary<string, string> { ["UserName"] = userName, ["Password"] = password });
+        }
+
         public static string RedirectOf(HttpResponseMessage response)
         {
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);

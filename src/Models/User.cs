@@ -1,5 +1,6 @@
 using System.Web;
 using System.ComponentModel.DataAnnotations;
+using System.Web.Mvc;
 
 namespace OnlineShoping.Models
 {
@@ -30,6 +31,7 @@ namespace OnlineShoping.Models
         public string Picture { get; set; }
 
         [Required(ErrorMessage="User Name is required")]
+        [Remote("CheckUserName", "Home", ErrorMessage = "User Name already exists")]
         public string UserName { get; set; }
     }
 }
