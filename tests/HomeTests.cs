@@ -41,5 +41,27 @@ namespace OnlineShoping.Tests
                 Assert.Contains("<img src=\"/Assets/images/" + picture + ".png\"", page);
             Assert.Contains("href=\"/Home/Cart/5\">Add to cart", page);
         }
+
+        [Fact]
+        public void CartKeepsTheAddedItemsUntilOneIsRemoved()
+        {
+            var browser = new Browser();
+            browser.Page("/Home/Cart/2");
+            string cart = browser.Page("/Home/Cart/5");
+            Assert.Contains("Running shoes", cart);
+            Assert.Contains("Cotton kurti", cart);
+            Assert.Equal("/Home/Cart", Browser.RedirectOf(browser.Get("/Home/DeleteCart/2")));
+            cart = browser.Page("/Home/Cart");
+            Assert.DoesNotContain("Running shoes", cart);
+            Assert.Contains("Cotton kurti", cart);
+        }
+
+        [Fact]
+        public void NewVisitorHasAnEmptyCartAndReachesCheckOut()
+        {
+            var browser = new Browser();
+            Assert.Contains("Your cart is empty", browser.Page("/Home/Cart"));
+            Assert.Contains("<h2>Check out</h2>", browser.Page("/Home/CheckOut"));
+        }
     }
 }
