@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -62,6 +63,20 @@ namespace OnlineShoping.Tests
             var browser = new Browser();
             Assert.Contains("Your cart is empty", browser.Page("/Home/Cart"));
             Assert.Contains("<h2>Check out</h2>", browser.Page("/Home/CheckOut"));
+        }
+
+        [Fact]
+        public void MailsSentThroughMailUsAreListedOnShowMail()
+        {
+            var browser = new Browser();
+            foreach (string name in new[] { "Ann", "Ben" })
+            {
+                var mail = new Dictionary<string, string> { ["Name"] = name, ["Email"] = name + "@mail.example", ["Subject"] = "About " + name, ["Message"] = "Hello from " + name };
+                Assert.Equal("/", Browser.RedirectOf(browser.Post("/Home/MailUs", mail)));
+            }
+            string mails = browser.Page("/Admin/ShowMail");
+            Assert.Contains("<td>Ann</td><td>Ann@mail.example</td><td>About Ann</td><td>Hello from Ann</td>", mails);
+            Assert.Contains("<td>Ben</td><td>Ben@mail.example</td><td>About Ben</td><td>Hello from Ben</td>", mails);
         }
     }
 }
