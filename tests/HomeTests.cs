@@ -78,5 +78,27 @@ namespace OnlineShoping.Tests
             Assert.Contains("<td>Ann</td><td>Ann@mail.example</td><td>About Ann</td><td>Hello from Ann</td>", mails);
             Assert.Contains("<td>Ben</td><td>Ben@mail.example</td><td>About Ben</td><td>Hello from Ben</td>", mails);
         }
+
+        [Fact]
+        public void LoggedInUserPostsAdsWithPicturesThatViewPostShows()
+        {
+            var browser = new Browser();
+            Assert.Equal("/Home/ViewPost", Browser.RedirectOf(browser.Get("/Home/Post")));
+            browser.LogIn("Admin", "admin123");
+            Assert.Contains("action=\"/Home/Post1\"", browser.Page("/Home/Post"));
+            foreach (string ad in new[] { "Bicycle", "Guitar" })
+            {
+                var fields = new Dictionary<string, string> { ["Contact"] = "555-" + ad, ["Price"] = "300", ["Description"] = "Used " + ad };
+                Assert.Equal("/", Browser.RedirectOf(browser.Post("/Home/Post1", fields, "Picture:" + ad + ".png")));
+            }
+            string posts = browser.Page("/Home/ViewPost");
+            foreach (string ad in new[] { "Bicycle", "Guitar" })
+            {
+                string picture = Regex.Match(posts, "<img src=\"([^\"]+)\" alt=\"Used " + ad + "\"").Groups[1].Value;
+                Assert.Matches("^/Assets/images/post/\\d+\\.png$", picture);
+                Assert.Equal(4, browser.Get(picture).Content.ReadAsByteArrayAsync().Result.Length);
+                Assert.Contains("Contact: 555-" + ad, posts);
+            }
+        }
     }
 }
