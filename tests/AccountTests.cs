@@ -8,7 +8,7 @@ namespace OnlineShoping.Tests
     [Collection("site")]
     public class AccountTests
     {
-        private static Dictionary<string, string> NewUser(string userName, string firstName)
+        internal static Dictionary<string, string> NewUser(string userName, string firstName)
         {
             return new Dictionary<string, string>
             {
