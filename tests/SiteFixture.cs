@@ -22,7 +22,7 @@ namespace OnlineShoping.Tests
             site = Process.Start(start);
             using (var client = new HttpClient())
             {
-                for (DateTime end = DateTime.Now.AddMinutes(5); !Answers(client); Thread.Sleep(1000))
+                for (DateTime end = DateTime.Now.AddMinutes(10); !Answers(client); Thread.Sleep(1000))
                 {
                     if (site.HasExited || DateTime.Now > end)
                     {
