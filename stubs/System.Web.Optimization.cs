@@ -33,13 +33,13 @@ namespace System.Web.Optimization
             foreach (string include in includes)
             {
                 int slash = include.LastIndexOf('/') + 1;
-                string folder = HostingEnvironment.MapPath(include.Substring(0, slash));
+                string virtualFolder = include.Substring(0, slash);
+                string folder = HostingEnvironment.MapPath(virtualFolder);
                 if (!Directory.Exists(folder))
                     continue;
-                string pattern = Regex.Escape(include.Substring(slash)).Replace(@"\{version}", @"\d+(\.\d+)+").Replace(@"\*", ".*");
+                var pattern = new Regex("^" + Regex.Escape(include.Substring(slash)).Replace(@"\{version}", @"\d+(\.\d+)+").Replace(@"\*", ".*") + "$", RegexOptions.IgnoreCase);
                 files.AddRange(Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal)
-                    .Where(name => Regex.IsMatch(name, "^" + pattern + "$", RegexOptions.IgnoreCase))
-                    .Select(name => include.Substring(0, slash) + name).Except(files).ToList());
+                    .Where(pattern.IsMatch).Select(name => virtualFolder + name).Except(files).ToList());
             }
             return files;
         }
