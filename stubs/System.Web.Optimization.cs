@@ -39,7 +39,7 @@ namespace System.Web.Optimization
                     continue;
                 var pattern = new Regex("^" + Regex.Escape(include.Substring(slash)).Replace(@"\{version}", @"\d+(\.\d+)+").Replace(@"\*", ".*") + "$", RegexOptions.IgnoreCase);
                 files.AddRange(Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal)
-                    .Where(pattern.IsMatch).Select(name => virtualFolder + name).Except(files).ToList());
+                    .Where(name => pattern.IsMatch(name)).Select(name => virtualFolder + name).Except(files).ToList());
             }
             return files;
         }
