@@ -6,7 +6,7 @@ namespace OnlineShoping.Tests
     [Collection("site")]
     public class AdminTests
     {
-        private static readonly string[] AdminPages = { "/Admin/Admin", "/Admin/AddItem", "/Admin/UpdateItem", "/Admin/DeleteItem", "/Admin/Edit/1", "/Admin/Delete/1" };
+        private static readonly string[] AdminPages = { "/Admin/Admin", "/Admin/AddItem", "/Admin/UpdateItem", "/Admin/DeleteItem", "/Admin/Edit/1", "/Admin/Delete/1", "/Admin/ShowMail" };
 
         [Fact]
         public void VisitorsAndUsersAreSentHomeFromTheAdminPages()
@@ -20,6 +20,11 @@ namespace OnlineShoping.Tests
                 Assert.Equal("/", Browser.RedirectOf(visitor.Get(page)));
                 Assert.Equal("/", Browser.RedirectOf(user.Get(page)));
             }
+            foreach (Browser browser in new[] { visitor, user })
+            {
+                Assert.Equal("/", AddItem(browser, "Sneakers"));
+                Assert.Equal("/", Browser.RedirectOf(browser.Post("/Admin/EditConfirm", new Dictionary<string, string> { ["id"] = "1", ["Price"] = "1" })));
+            }
             Assert.Contains("Leather shoes", visitor.Page("/Home/Single/1"));
         }
 
@@ -32,8 +37,9 @@ namespace OnlineShoping.Tests
         [Fact]
         public void AdminAddsEditsAndDeletesItems()
         {
+            SiteFixture.Sql("INSERT INTO Users VALUES ('Boss', 'boss@shop.example', 'boss123', 'Admin', 'Big', 'Boss', 'Pet?', 'Rex', '');");
             var admin = new Browser();
-            Assert.Equal("/Admin/Admin", Browser.RedirectOf(admin.LogIn("Admin", "admin123")));
+            Assert.Equal("/Admin/Admin", Browser.RedirectOf(admin.LogIn("Boss", "boss123")));
             Assert.Contains("href=\"/Admin/ShowMail\"", admin.Page("/Admin/Admin"));
             Assert.Contains("<option value=\"KidsShoes\">", admin.Page("/Admin/AddItem"));
             Assert.Equal("/Admin/Admin", AddItem(admin, "Kids sneakers"));

@@ -69,6 +69,7 @@ namespace OnlineShoping.Tests
         public void MailsSentThroughMailUsAreListedOnShowMail()
         {
             var browser = new Browser();
+            browser.LogIn("Admin", "admin123");
             foreach (string name in new[] { "Ann", "Ben" })
             {
                 var mail = new Dictionary<string, string> { ["Name"] = name, ["Email"] = name + "@mail.example", ["Subject"] = "About " + name, ["Message"] = "Hello from " + name };

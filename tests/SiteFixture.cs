@@ -11,7 +11,7 @@ namespace OnlineShoping.Tests
     public class SiteFixture : IDisposable
     {
         public const string Root = "http://127.0.0.1:8080";
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "OnlineShoping.Tests." + Guid.NewGuid());
+        private static readonly string folder = Path.Combine(Path.GetTempPath(), "OnlineShoping.Tests." + Guid.NewGuid());
         private readonly Process site;
 
         public SiteFixture()
@@ -37,6 +37,18 @@ namespace OnlineShoping.Tests
         {
             try { return client.GetAsync(Root + "/").Result.IsSuccessStatusCode; }
             catch (AggregateException) { return false; }
+        }
+
+        // Runs SQL on the site's database, as the sqlite3 shell does.
+        public static void Sql(string commands)
+        {
+            var sqlite = new ProcessStartInfo("sqlite3", Path.Combine(folder, "App_Data", "OnlineShopping.db")) { UseShellExecute = false, RedirectStandardInput = true };
+            using (Process process = Process.Start(sqlite))
+            {
+                process.StandardInput.Write(commands);
+                process.StandardInput.Close();
+                process.WaitForExit();
+            }
         }
 
         public void Dispose()

@@ -95,6 +95,10 @@ namespace OnlineShoping.Controllers
         [HttpPost]
         public ActionResult AddItem1()
         {
+            if (Session["U"] == null || !Session["U"].Equals("Admin"))
+            {
+                return RedirectToAction("Index", "Home");
+            }
             string file1 = Request["file1"];
             string file2 = Request["file2"];
             string file3 = Request["file3"];
@@ -196,6 +200,10 @@ namespace OnlineShoping.Controllers
         [HttpPost]
         public ActionResult EditConfirm()
         {
+            if (Session["U"] == null || !Session["U"].Equals("Admin"))
+            {
+                return RedirectToAction("Index", "Home");
+            }
             int id = Convert.ToInt32(Request["id"]);
             string Image1 = Request["Image1"];
             string Image2 = Request["Image2"];
@@ -264,6 +272,10 @@ namespace OnlineShoping.Controllers
         }
         public ActionResult ShowMail()
         {
+            if (Session["U"] == null || !Session["U"].Equals("Admin"))
+            {
+                return RedirectToAction("Index", "Home");
+            }
             List<Mail> l = new List<Mail>();
             l = db.Mails.ToList();
             return View(l);

@@ -53,7 +53,7 @@ namespace OnlineShoping.Controllers
                         {
                             if (obj.Category.Equals("Admin"))
                             {
-                                Session["U"] = obj.UserName;//maintain the session
+                                Session["U"] = obj.Category;//maintain the session
                                 return RedirectToAction("Admin","Admin");
                             }
                             else
