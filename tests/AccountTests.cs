@@ -21,7 +21,8 @@ namespace OnlineShoping.Tests
         public void NewUserRegistersWithAPictureThenLogsInAndOut()
         {
             var browser = new Browser();
-            Assert.Equal("/", Browser.RedirectOf(browser.Post("/Home/Register", NewUser("carol", "Carol"), "Picture:carol.png")));
+            Assert.Equal("/", Browser.RedirectOf(browser.Post("/Home/Register", NewUser("carol", "Carol"), "Picture:1.png")));
+            Assert.NotEqual(4, browser.Get("/Assets/images/1.png").Content.ReadAsByteArrayAsync().Result.Length);
             Assert.Equal(HttpStatusCode.OK, browser.LogIn("carol", "wrong").StatusCode);
             Assert.Equal("/", Browser.RedirectOf(browser.LogIn("carol", "secret")));
             Assert.Equal("/", Browser.RedirectOf(browser.Get("/Home/Register")));
@@ -29,12 +30,15 @@ namespace OnlineShoping.Tests
             Assert.Equal("/Home/ViewPost", Browser.RedirectOf(browser.Get("/Home/Post")));
         }
 
-        [Fact]
-        public void RegisterWithoutFirstNameGivesTheFormBack()
+        [Theory]
+        [InlineData("dave", "", "dave.png", "First Name is required")]
+        [InlineData("erin", "Erin", "notes.txt", "Picture must be an image")]
+        [InlineData("Admin", "Erin", "erin.png", "the User Name may already exist")]
+        public void RegisterGivesTheFormBackForAMissingFieldANonImageOrATakenName(string userName, string firstName, string picture, string message)
         {
-            HttpResponseMessage response = new Browser().Post("/Home/Register", NewUser("dave", ""), "Picture:dave.png");
+            HttpResponseMessage response = new Browser().Post("/Home/Register", NewUser(userName, firstName), "Picture:" + picture);
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.Contains("First Name is required", response.Content.ReadAsStringAsync().Result);
+            Assert.Contains(message, response.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -28,10 +28,10 @@ namespace OnlineShoping.Tests
             Assert.Contains("Leather shoes", visitor.Page("/Home/Single/1"));
         }
 
-        private static string AddItem(Browser admin, string description)
+        private static string AddItem(Browser admin, string description, string file3 = "c.jpg")
         {
             var fields = new Dictionary<string, string> { ["List"] = "KidsShoes", ["Price"] = "450", ["Description"] = description, ["Quantity"] = "3" };
-            return Browser.RedirectOf(admin.Post("/Admin/AddItem1", fields, "file1:a.png", "file2:b.png", "file3:c.jpg"));
+            return Browser.RedirectOf(admin.Post("/Admin/AddItem1", fields, "file1:a.png", "file2:b.png", "file3:" + file3));
         }
 
         [Fact]
@@ -42,6 +42,7 @@ namespace OnlineShoping.Tests
             Assert.Equal("/Admin/Admin", Browser.RedirectOf(admin.LogIn("Boss", "boss123")));
             Assert.Contains("href=\"/Admin/ShowMail\"", admin.Page("/Admin/Admin"));
             Assert.Contains("<option value=\"KidsShoes\">", admin.Page("/Admin/AddItem"));
+            Assert.Equal("/Admin/AddItem", AddItem(admin, "Kids boots", "c.txt"));
             Assert.Equal("/Admin/Admin", AddItem(admin, "Kids sneakers"));
             Assert.Contains("href=\"/Admin/Edit/7\"", admin.Page("/Admin/UpdateItem"));
             foreach (string picture in new[] { "19.png", "20.png", "21.jpg" })

@@ -92,6 +92,7 @@ namespace OnlineShoping.Tests
                 var fields = new Dictionary<string, string> { ["Contact"] = "555-" + ad, ["Price"] = "300", ["Description"] = "Used " + ad };
                 Assert.Equal("/", Browser.RedirectOf(browser.Post("/Home/Post1", fields, "Picture:" + ad + ".png")));
             }
+            Assert.Equal("/Home/Post", Browser.RedirectOf(browser.Post("/Home/Post1", new Dictionary<string, string>(), "Picture:notes.txt")));
             string posts = browser.Page("/Home/ViewPost");
             foreach (string ad in new[] { "Bicycle", "Guitar" })
             {

@@ -21,6 +21,7 @@ namespace OnlineShoping.Controllers
     public class AdminController : Controller
     {
         private OnlineShoppingEntity db = new OnlineShoppingEntity();
+        private static readonly string[] imageTypes = { ".png", ".jpg", ".jpeg", ".gif" };
 
         public ActionResult Admin()
         {
@@ -132,6 +133,10 @@ namespace OnlineShoping.Controllers
 
                 string[] name = (file.FileName).Split('.');
                 extension = name[name.Length - 1];
+                if (!imageTypes.Contains("." + extension.ToLower()))
+                {
+                    return RedirectToAction("AddItem");
+                }
                 file.SaveAs(Server.MapPath("/Assets/images/" + (imagenumber + t + 1) + "." + extension)); ;
                 newpath[t] = "/Assets/images/" + (imagenumber + t + 1) + "." + extension;
 

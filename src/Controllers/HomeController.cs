@@ -12,6 +12,7 @@ namespace OnlineShoping.Controllers
     {
         private OnlineShoppingEntity db = new OnlineShoppingEntity();
         private List<Item> cartItem = new List<Item>();
+        private static readonly string[] imageTypes = { ".png", ".jpg", ".jpeg", ".gif" };
 
         public ActionResult Index()
         {
@@ -144,7 +145,12 @@ namespace OnlineShoping.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i];
-                string fileName = Path.GetFileName(file.FileName);
+                string fileName = Guid.NewGuid() + Path.GetExtension(file.FileName);
+                if (!imageTypes.Contains(Path.GetExtension(fileName).ToLower()))
+                {
+                    ModelState.AddModelError("Picture", "Picture must be an image");
+                    continue;
+                }
                 file.SaveAs(Server.MapPath("~/Assets/images/" + fileName));
                 user.Picture = "~/Assets/images/" + fileName;
             }
@@ -164,6 +170,8 @@ namespace OnlineShoping.Controllers
                 {
                     //if there is any error while saving into database
                     Console.WriteLine(e);
+                    ModelState.AddModelError("", "Registration failed, the User Name may already exist");
+                    return View(user);
                 }
 
                 return RedirectToAction("Index");
@@ -290,6 +298,10 @@ namespace OnlineShoping.Controllers
                 string num=Path.GetFileName(file.FileName);
                 string[] num1 = num.Split('.');
                 string ext=num1[num1.Length - 1];
+                if (!imageTypes.Contains("." + ext.ToLower()))
+                {
+                    return RedirectToAction("Post");
+                }
                 file.SaveAs(Server.MapPath("/Assets/images/post/" + (lastImageNumber + i + 1) + "." + ext));
                
 
