@@ -34,6 +34,22 @@ namespace OnlineShoping.Tests
         }
 
         [Fact]
+        public void HomeAndProductsPagesOpenWithNoItems()
+        {
+            SiteFixture.Sql("CREATE TABLE Kept AS SELECT * FROM Items; DELETE FROM Items;");
+            try
+            {
+                var browser = new Browser();
+                Assert.DoesNotContain("<div class=\"item\">", browser.Page("/"));
+                browser.Page("/Home/Products?category=MenShoes");
+            }
+            finally
+            {
+                SiteFixture.Sql("INSERT INTO Items SELECT * FROM Kept; DROP TABLE Kept;");
+            }
+        }
+
+        [Fact]
         public void SingleShowsTheItemWithItsThreePictures()
         {
             string page = new Browser().Page("/Home/Single/5");

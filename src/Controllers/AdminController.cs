@@ -264,8 +264,11 @@ namespace OnlineShoping.Controllers
                 {
                     Item item = new Item();
                     item = db.Items.Find(id);
-                    db.Items.Remove(item);
-                    db.SaveChanges();
+                    if (item != null)
+                    {
+                        db.Items.Remove(item);
+                        db.SaveChanges();
+                    }
                     return RedirectToAction("Admin");
                 }
                 else

@@ -23,7 +23,7 @@ namespace OnlineShoping.Controllers
             itemobj = db.Items.ToList();
             int count = itemobj.Count();
             Random random = new Random();
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < 6 && count > 0; i++)
             {
                 primeobj.Add(itemobj[random.Next(0,count)]);
             }
@@ -37,6 +37,7 @@ namespace OnlineShoping.Controllers
             {
                 Session["U"] = null;
                 this.cartItem = null;
+                Session["item"] = null;
                 return RedirectToAction("Index");
             }
             return View();
@@ -195,7 +196,7 @@ namespace OnlineShoping.Controllers
             }
             List<Item> item2=new List<Item>();
             int count=item.Count;
-            for(int i=0;i<3;i++)
+            for(int i=0;i<3 && count>0;i++)
             {
                 item2.Add(item[rand.Next(0, count)]);
             }
@@ -243,7 +244,7 @@ namespace OnlineShoping.Controllers
             item1 = db.Items.ToList();
             int count=item1.Count;
             Random rand = new Random();
-            for(int i=0;i<4;i++)
+            for(int i=0;i<4 && count>0;i++)
             {
                 item2.Add(item1[rand.Next(0, count)]);
             }
@@ -364,7 +365,7 @@ namespace OnlineShoping.Controllers
         public ActionResult DeleteCart(int id)
         {
             int i = 0;
-            cartItem = (List<Item>)Session["item"];
+            cartItem = (List<Item>)Session["item"] ?? cartItem;
 
             foreach (Item item in cartItem)
             {
@@ -385,6 +386,7 @@ namespace OnlineShoping.Controllers
         {
             Session["U"] = null;
             this.cartItem = null;
+            Session["item"] = null;
             return RedirectToAction("Index");
         }
     }
