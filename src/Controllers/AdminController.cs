@@ -7,15 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.Mvc;
 using OnlineShoping.Models;
 
-
-
-
-
-
-
-
-
-
 namespace OnlineShoping.Controllers
 {
     public class AdminController : Controller
@@ -103,7 +94,7 @@ namespace OnlineShoping.Controllers
             string file1 = Request["file1"];
             string file2 = Request["file2"];
             string file3 = Request["file3"];
-            Item new1 = new Item();
+            Item item = new Item();
             List<Item> itemlist = db.Items.ToList();
             int id;
             string extension;
@@ -116,13 +107,10 @@ namespace OnlineShoping.Controllers
             else
             {
                 id = itemlist[itemlist.Count() - 1].Id;
-                string da = itemlist[itemlist.Count() - 1].Image3;
-                char[] sa = { '/' };
-                String[] s1 = da.Split(sa);
-                string s2 = s1[3];
-                char[] sa1 = { '.' };
-                String[] s3 = s2.Split(sa1);
-                imagenumber = Convert.ToInt32(s3[0]);
+                string lastImage = itemlist[itemlist.Count() - 1].Image3;
+                String[] words = lastImage.Split('/');
+                String[] words1 = words[3].Split('.');
+                imagenumber = Convert.ToInt32(words1[0]);
             }
             string[] newpath = new string[3];
 
@@ -131,13 +119,13 @@ namespace OnlineShoping.Controllers
 
                 HttpPostedFileBase file = Request.Files[t];
 
-                string[] name = (file.FileName).Split('.');
+                string[] name = file.FileName.Split('.');
                 extension = name[name.Length - 1];
                 if (!imageTypes.Contains("." + extension.ToLower()))
                 {
                     return RedirectToAction("AddItem");
                 }
-                file.SaveAs(Server.MapPath("/Assets/images/" + (imagenumber + t + 1) + "." + extension)); ;
+                file.SaveAs(Server.MapPath("/Assets/images/" + (imagenumber + t + 1) + "." + extension));
                 newpath[t] = "/Assets/images/" + (imagenumber + t + 1) + "." + extension;
 
 
@@ -146,15 +134,15 @@ namespace OnlineShoping.Controllers
             string price = Request["Price"];
             string Description = Request["Description"];
             string Quantity = Request["Quantity"];
-            new1.Id = id + 1;
-            new1.Image1 = newpath[0];
-            new1.Image2 = newpath[1];
-            new1.Image3 = newpath[2];
-            new1.Price = price;
-            new1.Description = Description;
-            new1.Category = Category;
-            new1.Quantity=Quantity;
-            db.Items.Add(new1);
+            item.Id = id + 1;
+            item.Image1 = newpath[0];
+            item.Image2 = newpath[1];
+            item.Image3 = newpath[2];
+            item.Price = price;
+            item.Description = Description;
+            item.Category = Category;
+            item.Quantity=Quantity;
+            db.Items.Add(item);
             db.SaveChanges();
 
 
@@ -170,8 +158,7 @@ namespace OnlineShoping.Controllers
             {
                 if (Session["U"].Equals("Admin"))
                 {
-                    List<Item> l = new List<Item>();
-                    l = db.Items.ToList();
+                    List<Item> l = db.Items.ToList();
                     return View(l);
                 }
                 else
@@ -191,8 +178,7 @@ namespace OnlineShoping.Controllers
             {
                 if (Session["U"].Equals("Admin"))
                 {
-                    Item item = new Item();
-                    item = db.Items.Find(id);
+                    Item item = db.Items.Find(id);
                     return View(item);
                 }
                 else
@@ -241,8 +227,7 @@ namespace OnlineShoping.Controllers
             {
                 if (Session["U"].Equals("Admin"))
                 {
-                    List<Item> l = new List<Item>();
-                    l = db.Items.ToList();
+                    List<Item> l = db.Items.ToList();
                     return View(l);
                 }
                 else
@@ -262,8 +247,7 @@ namespace OnlineShoping.Controllers
             {
                 if (Session["U"].Equals("Admin"))
                 {
-                    Item item = new Item();
-                    item = db.Items.Find(id);
+                    Item item = db.Items.Find(id);
                     if (item != null)
                     {
                         db.Items.Remove(item);
@@ -284,8 +268,7 @@ namespace OnlineShoping.Controllers
             {
                 return RedirectToAction("Index", "Home");
             }
-            List<Mail> l = new List<Mail>();
-            l = db.Mails.ToList();
+            List<Mail> l = db.Mails.ToList();
             return View(l);
         }
 
