@@ -18,9 +18,8 @@ namespace OnlineShoping.Controllers
         {
             //display the prime items
 
-            List<Item> itemobj = new List<Item>();
             List<Item> primeobj = new List<Item>();
-            itemobj = db.Items.ToList();
+            List<Item> itemobj = db.Items.ToList();
             int count = itemobj.Count();
             Random random = new Random();
             for (int i = 0; i < 6 && count > 0; i++)
@@ -184,26 +183,26 @@ namespace OnlineShoping.Controllers
         public ActionResult Products(String category)
         {
             Random rand = new Random();
-            List<Item> item = db.Items.ToList();
-            List<Item> item1 = new List<Item>();
-            foreach (Item obj in item)
+            List<Item> items = db.Items.ToList();
+            List<Item> categoryItems = new List<Item>();
+            foreach (Item obj in items)
             {
                 if (obj.Category.Equals(category))
                 {
-                    item1.Add(obj);
+                    categoryItems.Add(obj);
                     
                 }
             }
-            List<Item> item2=new List<Item>();
-            int count=item.Count;
+            List<Item> randomItems=new List<Item>();
+            int count=items.Count;
             for(int i=0;i<3 && count>0;i++)
             {
-                item2.Add(item[rand.Next(0, count)]);
+                randomItems.Add(items[rand.Next(0, count)]);
             }
-            ProductObj obj1 = new ProductObj();
-            obj1.List1 = item1;
-            obj1.List2 =item2;
-            return View(obj1);
+            ProductObj productObj = new ProductObj();
+            productObj.List1 = categoryItems;
+            productObj.List2 =randomItems;
+            return View(productObj);
         }
 
 
@@ -239,18 +238,17 @@ namespace OnlineShoping.Controllers
             SingleObj so = new SingleObj();
             Item item = db.Items.Find(id);//to find the item by id
             //to take 4 more items for relation of the item in the right side
-            List<Item> item1 = new List<Item>();
-            List<Item> item2 = new List<Item>();
-            item1 = db.Items.ToList();
-            int count=item1.Count;
+            List<Item> relatedItems = new List<Item>();
+            List<Item> items = db.Items.ToList();
+            int count=items.Count;
             Random rand = new Random();
             for(int i=0;i<4 && count>0;i++)
             {
-                item2.Add(item1[rand.Next(0, count)]);
+                relatedItems.Add(items[rand.Next(0, count)]);
             }
 
             so.Obj = item;
-            so.List = item2;
+            so.List = relatedItems;
 
             return View(so);
         }
@@ -270,12 +268,11 @@ namespace OnlineShoping.Controllers
         {
             Post post = new Post();
             
-            List<Post> p1 = new List<Post>();
-            p1 = db.Posts.ToList();
+            List<Post> posts = db.Posts.ToList();
             int nextNumber;
             string lastEmail;
             int lastImageNumber;
-            if (p1.Count() == 0)
+            if (posts.Count() == 0)
             {
                 lastEmail = "1";
                 
@@ -283,8 +280,8 @@ namespace OnlineShoping.Controllers
             }
             else
             {
-                lastEmail = p1[p1.Count() - 1].Email;
-                string lastImage = p1[p1.Count() - 1].Image;
+                lastEmail = posts[posts.Count() - 1].Email;
+                string lastImage = posts[posts.Count() - 1].Image;
                 string[] words= lastImage.Split('/');
                 string[] words1 = words[4].Split('.');
               
@@ -296,9 +293,9 @@ namespace OnlineShoping.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i];
-                string num=Path.GetFileName(file.FileName);
-                string[] num1 = num.Split('.');
-                string ext=num1[num1.Length - 1];
+                string fileName=Path.GetFileName(file.FileName);
+                string[] nameParts = fileName.Split('.');
+                string ext=nameParts[nameParts.Length - 1];
                 if (!imageTypes.Contains("." + ext.ToLower()))
                 {
                     return RedirectToAction("Post");
@@ -326,8 +323,8 @@ namespace OnlineShoping.Controllers
         public ActionResult ViewPost()
         {
            
-            List<Post> i= db.Posts.ToList();
-            return View(i);
+            List<Post> posts= db.Posts.ToList();
+            return View(posts);
         }
 
         public ActionResult ForgetPassword()
